@@ -201,10 +201,10 @@ public class LevelManager : MonoBehaviour {
 
 	/// <summary>
 	/// Refreshes one button's colour, lock state and clickability from saved keys, then scrolls to
-	/// the last unlocked level.
+	/// the last unlocked level. index is the level number; its button and LevelList entry are at index - 1.
 	/// </summary>
 	public void UnlockButton (int index) {
-		LevelButton ButtonScript = LevelButtons [index - 1].GetComponent<LevelButton> ();  
+		LevelButton ButtonScript = LevelButtons [--index].GetComponent<LevelButton> ();  
 
 		if (PlayerPrefs.GetInt ("LevelInteractable" + LevelList [index].LevelText) == 1) {
 			LevelList [index].IsInteractable = true;

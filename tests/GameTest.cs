@@ -53,11 +53,12 @@ public abstract class GameTest : IDisposable
         Host.LoadScene("Splash");
     }
 
-    /// <summary>Splash's singletons of a game launched before, then the named scene.</summary>
+    /// <summary>Splash's singletons of a game launched before (its defaults plus the given prefs), then the named scene.</summary>
     protected static void Open(string scene, params (string key, int value)[] prefs)
     {
-        Launch(prefs);
-        PlayerPrefs.SetInt("ThisGame157", 0);
+        Launch();
+        foreach (var (key, value) in prefs) PlayerPrefs.SetInt(key, value);
+        Relaunch();
         Host.LoadScene(scene);
     }
 

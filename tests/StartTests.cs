@@ -7,7 +7,8 @@ public class StartTests : GameTest
     [Fact]
     public void FirstLaunchSeedsDefaultsAndOpensSpinWindowThenALaterLaunchReachesMainMenu()
     {
-        Launch();
+        Launch(("Total Coins", 50), ("Level2", 1));
+        Assert.False(PlayerPrefs.HasKey("Level2"));
         Assert.Equal(new[] { 3, 1, 1, 0, 0, 15, 0, 0 }, new[] { "Ad", "Music", "Sound", "Total Coins", "Total Gems", "Bonus", "Free Spin Used", "TotalStars" }
             .Select(key => PlayerPrefs.GetInt(key, -1)));
         Assert.True(PlayerPrefs.HasKey("ThisGame157"));
