@@ -77,7 +77,7 @@ public static partial class Scenes
         Button("LevelCompleteHome", complete.gameObject, gpc.GoToMenuButton);
         Set(gpc, "EnableStarsObject", new[] { Obj("LevelCompleteStar1", complete.gameObject, false), Obj("LevelCompleteStar2", complete.gameObject, false), Obj("LevelCompleteStar3", complete.gameObject, false) });
 
-        // Save me: the countdown bar, the price, the save button; its close leads to game over.
+        // Save me: the countdown bar, the price and the save button.
         var saveMe = Anim("SaveMePanel", canvas, false);
         Set(gpc, "SaveMePanel", saveMe.gameObject);
         Set(gpc, "SaveMePanelAnimation", saveMe);
@@ -86,7 +86,6 @@ public static partial class Scenes
         Set(gpc, "CountDown", volume.CountDownSource);
         Add<Image>(Obj("RPB", saveMe.gameObject)).gameObject.AddComponent<RPB>();
         Button("Save", saveMe.gameObject, gpc.RestartAfterSave);
-        Button("CloseSaveMe", saveMe.gameObject, () => { saveMe.gameObject.SetActive(false); hero.FocusPlayer(); });
 
         var purchase = Anim("CoinPurchasePanel", canvas);
         Set(gpc, "CoinPurchasePanelAnimator", purchase);
