@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (not Unity itself): the physics, rendering, animation and audio
 // components that the game's scripts call. Nothing is simulated, drawn or heard: each keeps its
 // state, and what a player would see or hear goes to UnityStandIn.Host.Reported.
-using System.Collections.Generic;
 using UnityStandIn;
 
 namespace UnityEngine
@@ -61,11 +60,10 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    /// <summary>Remembers the last state played and the triggers set, while active and enabled.</summary>
+    /// <summary>Remembers the last state played, while active and enabled; states and triggers are reported.</summary>
     public class Animator : Behaviour
     {
         public string LastState { get; private set; }
-        public List<string> Triggers { get; } = new List<string>();
 
         public void Play(string stateName)
         {
@@ -77,7 +75,6 @@ namespace UnityEngine
         public void SetTrigger(string triggerName)
         {
             if (!isActiveAndEnabled) return;
-            Triggers.Add(triggerName);
             Host.Report("trigger " + name + " " + triggerName);
         }
     }
@@ -85,12 +82,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
             if (!isActiveAndEnabled) return;
-            isPlaying = true;
             Host.Report("audio " + name + (mute ? " (muted)" : ""));
         }
 
@@ -100,9 +95,9 @@ namespace UnityEngine
             Host.Report("audio " + name + " " + clip?.name + (mute ? " (muted)" : ""));
         }
 
-        public void Pause() => isPlaying = false;
+        public void Pause() { }
 
-        public void Stop() => isPlaying = false;
+        public void Stop() { }
     }
 
     public class Camera : Behaviour
