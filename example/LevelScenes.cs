@@ -112,7 +112,7 @@ public static partial class Scenes
         Set(gpc, "YesButton", Button("Yes", quit, gpc.QuitScene));
         Set(gpc, "NoButton", Button("No", quit, gpc.CancelQuit));
 
-        // Checkpoint unlock, and a checkpoint whose collider the panel turns back on.
+        // Checkpoint unlock, the checkpoint that opens it, and a key and an enemy for their hints.
         var checkPoint = Anim("CheckPointPanel", canvas);
         gpc.CheckPointPanel = checkPoint.gameObject;
         gpc.CheckPointUnlockPanelAnimation = checkPoint;
@@ -120,7 +120,11 @@ public static partial class Scenes
         Set(gpc, "ErrorMessage", Text("ErrorMessage", checkPoint.gameObject, "Not enough keys", false).gameObject);
         Button("Unlock", checkPoint.gameObject, gpc.UnlockCheckPoint);
         Button("Cancel", checkPoint.gameObject, gpc.CancelUnlockCheckPoint);
-        Collider<CircleCollider2D>(Obj("CheckPoint", tag: "CheckpointOne", x: 80)).enabled = false;
+        var landing = Obj("CheckPoint", tag: "CheckpointOne", x: 80);
+        Collider<CircleCollider2D>(landing);
+        Set(Add<CheckPointTrigger>(landing), "RequiredKey", 3);
+        Collider<CircleCollider2D>(Obj("CheckPointKey", tag: "CheckPointKey", x: 70));
+        Collider<CircleCollider2D>(Obj("EnemyDieHolder", tag: "EnemyDieHolder", x: 75));
 
         // Controller's other references.
         gpc.Player = player;

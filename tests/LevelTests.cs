@@ -233,38 +233,43 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void UnlockingACheckpointSpendsKeysAndMovesTheSavePoint()
+    public void ACheckpointStopsThePlayerAndUnlockingItSpendsKeysAndMovesTheSavePoint()
     {
-        Play(3, ("CheckPoint_Key", 5));
-        Do("click InstructionButton", "touch Coin1", "wait 0.1");
-        Hero.RequiredKey = 3;
-        Hero.CheckpointNumber = 1;
-        Hero.TempSaveMePoint = new Vector3(80, 0, 0);
-        Hero.CheckPointCollider = Get<Collider2D>("CheckPoint");
-        Hero.OnCheckPoint = true;
+        Play(3, ("CheckPoint_Key", 5), ("Total Coins", 150));
+        Do("click InstructionButton", "wait 0.5", "touch CheckPointKey", "touch EnemyDieHolder", "touch CheckPoint");
+        Assert.True(Shown("CheckPointKeyHint") && Shown("EnemyHint") && Shown("CheckPointHint") && Shown("BackPanel"));
+        Assert.Contains("audio Player CheckPointLand", Log);
+        Assert.Contains("anim CheckPointPanel CheckPointUnlockPanelAnimation", Log);
+        Assert.False(Get<Collider2D>("CheckPoint").enabled);
+        float camera = X("Main Camera");
+        Do("click FlapButton", "key Escape", "wait 0.5");
+        Assert.Equal(Find("CheckPoint").transform.position, Find("Player").transform.position);
+        Assert.True(Get<Rigidbody2D>("Player").isKinematic && Time.timeScale == 1);
+        Assert.Equal(camera, X("Main Camera"));
+
         Log.Clear();
         Do("click Unlock");
         Assert.Contains("audio CheckPointUnlockedSource", Log);
         Assert.Equal(2, PlayerPrefs.GetInt("CheckPoint_Key"));
         Assert.Equal("_FirstCheckPoint", Game.GameRetryPoint);
-        Assert.Equal(new Vector3(80, 0, 0), Hero.SaveMePoint);
-        Assert.Equal(0, LevelManager.instance.CoinDeductionValue);
-        Assert.Equal("CheckPointUnlockPanelAnimationReturn", Game.CheckPointUnlockPanelAnimation.LastState);
-        Do("wait 0.7");
-        Assert.True(Hero.OnCheckPoint);
-        Do("wait 0.1");
-        Assert.False(Hero.OnCheckPoint);
+        Do("wait 0.8");
+        Assert.False(Hero.OnCheckPoint || Shown("BackPanel") || Get<Rigidbody2D>("Player").isKinematic);
         Do("wait 2.9");
-        Assert.False(Hero.CheckPointCollider.enabled);
-        Do("wait 0.1");
-        Assert.True(Hero.CheckPointCollider.enabled);
+        Assert.False(Get<Collider2D>("CheckPoint").enabled);
+        Do("wait 0.1", "call Player Die", "touch CheckPoint");
+        Assert.True(Get<Collider2D>("CheckPoint").enabled);
+        Do("click Save");
+        Assert.Equal(Find("CheckPoint").transform.position, Find("Player").transform.position);
 
-        PlayerPrefs.SetInt("CheckPoint_Key", 1);
+        // Too few keys: the error shows and no key is spent; Cancel closes the panel.
+        Do("touch CheckPoint");
         Do("click Unlock");
         Assert.True(Shown("ErrorMessage"));
+        Assert.Equal(2, PlayerPrefs.GetInt("CheckPoint_Key"));
         Log.Clear();
-        Do("click Cancel");
+        Do("click Cancel", "wait 0.8");
         Assert.Contains("anim CheckPointPanel CheckPointUnlockPanelAnimationReturn", Log);
+        Assert.False(Shown("ErrorMessage") || Hero.OnCheckPoint);
     }
 
     [Fact]
