@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -57,7 +58,8 @@ public static class Program
                 case "call":
                     var target = Host.Components(Host.Find(words[1])).FirstOrDefault(c => c.GetType().GetMethod(words[2], Type.EmptyTypes) != null);
                     if (target == null) return "no " + words[2] + " on " + words[1] + "\n";
-                    target.GetType().GetMethod(words[2], Type.EmptyTypes).Invoke(target, null);
+                    try { target.GetType().GetMethod(words[2], Type.EmptyTypes).Invoke(target, null); }
+                    catch (TargetInvocationException e) { Host.Fail(target, e.InnerException); }
                     return Step();
                 case "show":
                     return Show();
@@ -65,7 +67,7 @@ public static class Program
                     return "commands: wait S, key K, click B, touch A [B], call O M, show, quit\n";
             }
         }
-        catch (Exception e) when (!(e is TargetInvocationException))
+        catch (Exception e)
         {
             return "error: " + e.Message + "\n";
         }
@@ -77,7 +79,8 @@ public static class Program
         return "";
     }
 
-    /// <summary>The scene and its active objects, indented under their parents, with their texts.</summary>
+    /// <summary>The scene and its active objects, indented under their parents, with their positions
+    /// and their texts or slider values.</summary>
     static string Show()
     {
         var text = new StringWriter();
@@ -89,8 +92,9 @@ public static class Program
     static void Show(GameObject go, int depth, TextWriter text)
     {
         if (!go.activeInHierarchy) return;
-        var label = go.GetComponent<Text>();
-        text.WriteLine(new string(' ', depth * 2) + go.name + (label != null ? ": " + label.text : ""));
+        var label = go.GetComponent<Text>()?.text ?? go.GetComponent<Slider>()?.value.ToString("0.00", CultureInfo.InvariantCulture);
+        var position = go.transform.position;
+        text.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}{1} ({2:0.00}, {3:0.00}){4}", new string(' ', depth * 2), go.name, position.x, position.y, label != null ? ": " + label : ""));
         foreach (var child in Host.Children(go)) Show(child, depth + 1, text);
     }
 }

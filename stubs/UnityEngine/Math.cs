@@ -140,7 +140,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static System.Random generator = new System.Random(0);
+        internal static System.Random generator = new System.Random();
 
         /// <summary>The integer form excludes max.</summary>
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
