@@ -33,7 +33,7 @@ public static class Program
 
     /// <summary>
     /// Runs one typed command and returns what it prints besides the engine's reports:
-    /// wait S, key K, click B, touch A [B], call O M, show.
+    /// wait S, key K, click B, touch A [B], leave A [B], call O M, show.
     /// </summary>
     public static string Run(string line)
     {
@@ -53,8 +53,9 @@ public static class Program
                 case "click":
                     return Host.Click(Host.Find(words[1])) ? Step() : "can't click " + words[1] + "\n";
                 case "touch":
+                case "leave":
                     var other = words.Length > 2 ? Host.Find(words[2]) : GameObject.FindGameObjectWithTag("Player");
-                    return Host.Touch(Host.Find(words[1]), other) ? Step() : "can't touch " + words[1] + "\n";
+                    return Host.Touch(Host.Find(words[1]), other, words[0] == "leave") ? Step() : "can't " + words[0] + " " + words[1] + "\n";
                 case "call":
                     var target = Host.Components(Host.Find(words[1])).FirstOrDefault(c => c.GetType().GetMethod(words[2], Type.EmptyTypes) != null);
                     if (target == null) return "no " + words[2] + " on " + words[1] + "\n";
@@ -64,7 +65,7 @@ public static class Program
                 case "show":
                     return Show();
                 default:
-                    return "commands: wait S, key K, click B, touch A [B], call O M, show, quit\n";
+                    return "commands: wait S, key K, click B, touch A [B], leave A [B], call O M, show, quit\n";
             }
         }
         catch (Exception e)

@@ -41,8 +41,8 @@ public class ActivateSpinPanel : MonoBehaviour
 
     private IEnumerator WaitToLoadMenu()
     {
-        // The menu loads after 0.05 s, likely before the out animation finishes playing.
-        yield return new WaitForSeconds(0.05f);
+        // The menu loads once the out animation, as long as the intro clip, has played.
+        yield return new WaitForSeconds(PanelAnimationClip.length);
         SceneManager.LoadScene("MainMenu");
     }
 }

@@ -453,6 +453,7 @@ public class GamePlayController : MonoBehaviour
 
         AdjustVolumeGamePlay.instance.ClickSource.Play();
         QuitPanel.SetActive(false);
+        PausePanel.SetActive(true);
         PauseFlag = true;
        
       ResumeGame();
@@ -670,8 +671,9 @@ public class GamePlayController : MonoBehaviour
                 PlayerOfGame.instance.CheckPointTwoCleared = true;
                 GameRetryPoint = "_SecondCheckPoint";
             }
-            // Coins collected before the checkpoint are no longer deducted on a revive.
+            // Coins and gems collected before the checkpoint are no longer deducted on a revive.
             LevelManager.instance.CoinDeductionValue = 0;
+            LevelManager.instance.GemsDeductionValue = 0;
             PlayerOfGame.instance.SaveMePoint = PlayerOfGame.instance.TempSaveMePoint;
             NumberOfKeys = NumberOfKeys - PlayerOfGame.instance.RequiredKey;
             TheGameController.instance.SetCheckPointKey(NumberOfKeys);

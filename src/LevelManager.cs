@@ -59,10 +59,13 @@ public class LevelManager : MonoBehaviour {
 	public float currentHorizontalPosition;
 
 	/// <summary>
-	/// Every new instance replaces the static reference; DontDestroyOnLoad keeps it alive after the
-	/// map scene is left.
+	/// Every new instance replaces the static reference and destroys the one it replaces;
+	/// DontDestroyOnLoad keeps it alive after the map scene is left.
 	/// </summary>
 	void MakeSingleton() {
+		if (instance != null && instance != this) {
+			Destroy (instance.gameObject);
+		}
 		instance = this;
 		DontDestroyOnLoad (gameObject);
 	}

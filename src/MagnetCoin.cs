@@ -76,10 +76,10 @@ public class MagnetCoin : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Parks the coin after 0.5 s, whether or not it reached the header.
+	/// Parks the coin after the given seconds, whether or not it reached the header.
 	/// </summary>
 	IEnumerator HideCoin (float seconds) {
-		yield return new WaitForSeconds (0.5f);
+		yield return new WaitForSeconds (seconds);
 		transform.position = PlayerOfGame.instance.EnemyTempPosition.transform.position;
 		isMove = false;
 		IsCounted = false;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlatformCollision : MonoBehaviour
 {
-	private void OnCollisionExit(Collision target)
+	private void OnCollisionExit2D(Collision2D target)
 	{
 		if (target.gameObject.CompareTag("Player")) //kiểm tra gameObject va chạm có phải là gameObjectPlayer hay không nếu đúng thì thực hiện lệnh bên dưới
 		{

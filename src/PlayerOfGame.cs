@@ -137,9 +137,9 @@ public class PlayerOfGame : MonoBehaviour
 
             if (isAlive && !GamePlayController.instance.IsMissionCompleted)
             {
-                // smoothDeltaTime is used, not fixedDeltaTime, so the step follows the smoothed
-                // frame time.
-                transform.Translate(Vector3.right * TempFS * Time.smoothDeltaTime);
+                // The fixed step's own length, so the speed is TempFS units a second at any frame
+                // rate.
+                transform.Translate(Vector3.right * TempFS * Time.fixedDeltaTime);
             }
 
             if (didFlap && !OnCheckPoint)

@@ -27,11 +27,11 @@ public class ScrollWorldAtPause : MonoBehaviour {
 
 	public void StopChangingWorld () {
 		ShouldChangeImage = false;
+		StopAllCoroutines ();
 	}
 
 	/// <summary>
-	/// Shows a random world image every three seconds. The flag is checked only after each wait, so
-	/// StopChangingWorld ends the loop at the next change.
+	/// Shows a random world image every three seconds, until StopChangingWorld stops the loop.
 	/// </summary>
 	IEnumerator ChangeWorldImageAtPausePanel () {
 		WorldSpriteHolder.sprite = WorldSprite [Random.Range (0, WorldSprite.Length)];

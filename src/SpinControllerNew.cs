@@ -144,6 +144,7 @@ public class SpinControllerNew : MonoBehaviour
             TheGameController.instance.SetTotalGems(TotalGems);
             TotalGemsText.text = string.Empty + TotalGems;
             RequiredGems = 10; //Update Next Required Gems
+            IsSpinWheelReady = RequiredGems <= TotalGems;
             // Stays disabled until one second after the wheel stops, blocking a second spin.
             SpinButtonComponent.interactable = false;
             SpinButton.GetComponent<Image>().sprite = SpinningSprite;

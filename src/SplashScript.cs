@@ -19,6 +19,7 @@ public class SplashScript : MonoBehaviour
         if(SplashScrollbar.fillAmount == 1)
         {
             StartCoroutine(WaitToLoadMenu());
+            enabled = false;
         }
 
     }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandIn;
 using Xunit;
 
 public class LevelMapTests : GameTest
@@ -136,5 +137,10 @@ public class LevelMapTests : GameTest
         Do("click Play", "wait 0.1");
         Assert.True(Get<AudioSource>("ThemeMusic").mute);
         Assert.False(Get<AudioSource>("ClickSource").mute);
+        // The map's second visit keeps one LevelManager, so Escape clicks and leaves once.
+        Assert.Single(Host.AllObjects(), o => o.GetComponent<LevelManager>() != null);
+        Log.Clear();
+        Do("key Escape");
+        Assert.Equal(new[] { "audio ClickSource", "scene MainMenu" }, Log.Take(2));
     }
 }

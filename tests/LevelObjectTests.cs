@@ -107,7 +107,11 @@ public class LevelObjectTests : GameTest
         var camera = At("Main Camera");
         Do("touch StopCameraTrigger", "wait 1");
         Assert.Equal(camera, At("Main Camera"));
-        Near(camera.x - 5 + 4.25f, At("Player").x, 0.2f);
+        Near(camera.x - 5 + 5.1f, At("Player").x, 0.2f);
+
+        Log.Clear();
+        Do("leave PlatformCollision", "touch PlatformCollision");
+        Assert.Equal(new[] { "trigger Player Flap", "trigger Player Walk" }, Log.Where(l => l.StartsWith("trigger Player")));
     }
 
     [Fact]
@@ -181,7 +185,7 @@ public class LevelObjectTests : GameTest
     public void BossFollowsThePlayerUntilEachStopColliderSendsItToItsPoint()
     {
         Play(15);
-        Do("click InstructionButton", "wait 32");
+        Do("click InstructionButton", "wait 26.5");
         foreach (var (stop, point) in new[] { ("StopBounceColliderOne", "FirstPoint"), ("StopBounceColliderTwo", "SecondPoint"), ("StopBounceCollider", "EndPoint") })
         {
             Do("touch BounceCollider", "wait 0.5");

@@ -32,7 +32,7 @@ public class LevelTests : GameTest
         Assert.True(Shown("FlapButton"));
         float x = X("Player");
         Do("wait 0.5");
-        Assert.Equal(x + 25 * 5.1f / 60, X("Player"), 1);
+        Assert.Equal(x + 0.5f * 5.1f, X("Player"), 1);
         Assert.Equal(X("Player") + 5, X("Main Camera"), 3);
         Assert.Equal(X("Main Camera"), Get<Slider>("MissionSlider").value, 0);
 
@@ -114,6 +114,9 @@ public class LevelTests : GameTest
         Do("click No", "wait 2.2");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Shown("QuitPanel"));
+        Do("click PauseButton");
+        Assert.True(Shown("PausePanel"));
+        Do("click Resume");
 
         Play(3);
         Do("click InstructionButton", "key Escape", "click Exit", "click Yes");
@@ -209,9 +212,8 @@ public class LevelTests : GameTest
         Assert.Single(Log, "audio CoinSource");
         Assert.Equal("5", Get<Text>("PlayCoins").text);
         Assert.True(Shown("Coin_PickUp"));
-        Do("wait 0.5");
+        Do("wait 1");
         Assert.Equal(Find("EnemyTempPosition").transform.position, Find("Coin1").transform.position);
-        Do("wait 0.5");
         Assert.False(Find("Coin1").transform.Find("Coin_PickUp").gameObject.activeSelf);
 
         var star = Find("StarOne");
@@ -248,6 +250,7 @@ public class LevelTests : GameTest
         Assert.Equal(camera, X("Main Camera"));
 
         Log.Clear();
+        LevelManager.instance.PlayGems = LevelManager.instance.GemsDeductionValue = 3; // gems picked up before the checkpoint
         Do("click Unlock");
         Assert.Contains("audio CheckPointUnlockedSource", Log);
         Assert.Equal(2, PlayerPrefs.GetInt("CheckPoint_Key"));
@@ -260,6 +263,7 @@ public class LevelTests : GameTest
         Assert.True(Get<Collider2D>("CheckPoint").enabled);
         Do("click Save");
         Assert.Equal(Find("CheckPoint").transform.position, Find("Player").transform.position);
+        Assert.Equal("3", Get<Text>("PlayGems").text);
 
         // Too few keys: the error shows and no key is spent; Cancel closes the panel.
         Do("touch CheckPoint");

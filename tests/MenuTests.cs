@@ -95,7 +95,7 @@ public class MenuTests : GameTest
 
         Do("click SoundOn", "click Spin", "wait 0.1");
         Assert.True(new[] { "ClickSource", "HandleAudioSource", "SpinItemAudioSource" }.All(s => Get<AudioSource>(s).mute));
-        Do("click CloseSpin", "wait 0.1", "click Play", "wait 0.1");
+        Do("click CloseSpin", "wait 1", "click Play", "wait 0.1");
         Assert.True(new[] { "ThemeMusic", "ClickSource", "LevelScrollAudio" }.All(s => Get<AudioSource>(s).mute));
         Host.LoadScene("Level1");
         Do("wait 0.1");
@@ -137,7 +137,7 @@ public class MenuTests : GameTest
         Assert.InRange(PlayerPrefs.GetFloat("TIME"), 415, 421);
 
         PlayerPrefs.SetString("Date", DateTime.Now.AddMinutes(-11).ToString("o"));
-        Do("click Spin", "click CloseSpin", "wait 0.1", "click Shop");
+        Do("click Spin", "click CloseSpin", "wait 1", "click Shop");
         Assert.Equal("MainMenu", Scene);
         Assert.Equal(0, PlayerPrefs.GetInt("CHECKRETURNLIFEDIALOGMANAGE"));
         Assert.False(PlayerPrefs.HasKey("Date") || PlayerPrefs.HasKey("FirstTimes"));

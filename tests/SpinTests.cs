@@ -72,6 +72,10 @@ public class SpinTests : GameTest
         Assert.True(Find("CoinPanel").activeSelf);
         Assert.Equal(won, Get<Text>("WonCoins").text);
         Assert.Contains("audio SpinItemAudioSource", Log);
+        // The button is back, but with fewer than 10 gems a second spin opens the no-gems panel.
+        Do("click SpinButton");
+        Assert.True(Find("NoGemsPanel").activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Total Gems"));
         Do("click CollectCoins");
         Assert.Contains("scene SpinWindow", Log);
         Assert.False(Find("CoinPanel").activeSelf);
@@ -127,9 +131,9 @@ public class SpinTests : GameTest
         Do("click CloseSpin");
         Assert.Contains("audio ClickSource (muted)", Log);
         Assert.Equal("FrontPanel_Animation_Out", Get<Animator>("FrontPanel").LastState);
-        Do("wait 0.02");
+        Do("wait 0.95");
         Assert.Equal("SpinWindow", Scene);
-        Do("wait 0.02");
+        Do("wait 0.05");
         Assert.Equal("MainMenu", Scene);
     }
 }

@@ -48,12 +48,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
     }
 
-    /// <summary>The 3D contact type; the host sends no 3D contacts.</summary>
-    public class Collision
-    {
-        public GameObject gameObject { get; }
-    }
-
     public class SpriteRenderer : Component
     {
         public Sprite sprite { get; set; }

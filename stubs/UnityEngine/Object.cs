@@ -165,6 +165,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 
+        public void StopAllCoroutines() => Host.StopCoroutines(this);
+
         public void Invoke(string methodName, float time) => StartCoroutine(Host.InvokeLater(this, methodName, time, -1));
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
