@@ -144,35 +144,35 @@ public class LevelManager : MonoBehaviour {
 	/// Unlocked; LevelInteractable sets the colour and clickability.
 	/// </summary>
 	public void FillList () {
-		foreach (Level gameObject in LevelList) {
+		foreach (Level level in LevelList) {
 
-			LevelButton ButtonScript = LevelButtons [int.Parse (gameObject.LevelText) - 1].GetComponent<LevelButton> ();
-			gameObject.Unlocked = PlayerPrefs.GetInt ("LevelLock" + gameObject.LevelText);
+			LevelButton ButtonScript = LevelButtons [int.Parse (level.LevelText) - 1].GetComponent<LevelButton> ();
+			level.Unlocked = PlayerPrefs.GetInt ("LevelLock" + level.LevelText);
 
-			if (PlayerPrefs.GetInt ("LevelInteractable" + gameObject.LevelText) == 1) {
-				gameObject.IsInteractable = true;
+			if (PlayerPrefs.GetInt ("LevelInteractable" + level.LevelText) == 1) {
+				level.IsInteractable = true;
 				ButtonScript.LevelText.color = new Color32 (161, 66, 4, 255);
 			} 
 			else {
-				gameObject.IsInteractable = false;
+				level.IsInteractable = false;
 				ButtonScript.LevelText.color = new Color32 (53, 48, 44, 255);
 			}
 
-			ButtonScript.LevelText.text = gameObject.LevelText;
-			ButtonScript.LevelNumber = int.Parse (gameObject.LevelText);
+			ButtonScript.LevelText.text = level.LevelText;
+			ButtonScript.LevelNumber = int.Parse (level.LevelText);
 
 			// A Level key of 1 overrides both and moves the particle to this button. The last such
 			// level in list order becomes LastUnlockedLevel.
 			if (PlayerPrefs.GetInt ("Level" + ButtonScript.LevelNumber) == 1) {
-				gameObject.Unlocked = 1;
-				LastUnlockedLevel = int.Parse (gameObject.LevelText);
-				gameObject.IsInteractable = true;
+				level.Unlocked = 1;
+				LastUnlockedLevel = int.Parse (level.LevelText);
+				level.IsInteractable = true;
 				BackParticle.SetActive (true);
 				BackParticle.transform.position = ButtonScript.transform.position;
 
 			}
 
-			gameObject.LevelText = ButtonScript.LevelNumber.ToString();
+			level.LevelText = ButtonScript.LevelNumber.ToString();
 
 			// A value of 1 to 3 turns on that many star objects. Any other value leaves them as
 			// they are.
@@ -187,8 +187,8 @@ public class LevelManager : MonoBehaviour {
 				ButtonScript.Star3.SetActive (true);
 			}
 			
-			ButtonScript.unlocked = gameObject.Unlocked;
-			ButtonScript.GetComponent<Button>().interactable = gameObject.IsInteractable;
+			ButtonScript.unlocked = level.Unlocked;
+			ButtonScript.GetComponent<Button>().interactable = level.IsInteractable;
 
 			// AddListener appends, so each FillList call adds one more handler to the same button.
 			ButtonScript.GetComponent<Button>().onClick.AddListener (() => {
