@@ -122,9 +122,8 @@ public class FillLevelList : MonoBehaviour
 
         TempCount = 0;
 
-        // i runs 15, 30, ..., 135, giving nine world boundaries. TempCount counts the passes, so
-        // the index works out to TempCount (15→0, 30→1, 135→8), and RequiredStar needs nine
-        // entries.
+        // i runs 15, 30, ..., 135, giving nine world boundaries. TempCount counts the passes
+        // (15→0, 30→1, 135→8), so RequiredStar needs nine entries.
         for (int i = 15; i < 150; i = i + 15)
         {
             if (PlayerPrefs.GetInt("Level" + i) == 1)
@@ -132,7 +131,7 @@ public class FillLevelList : MonoBehaviour
 
                 // The next world opens only when level i is open, the star total meets its
                 // requirement and BossLevel i is set.
-                if (PlayerPrefs.GetInt("TotalStars") >= RequiredStar[i - (i - TempCount)] && PlayerPrefs.GetInt("BossLevel" + i) == 1)
+                if (PlayerPrefs.GetInt("TotalStars") >= RequiredStar[TempCount] && PlayerPrefs.GetInt("BossLevel" + i) == 1)
                 {
                     // For example, i = 15 unlocks level 16. Rewriting these on later visits
                     // changes nothing.
