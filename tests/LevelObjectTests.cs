@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityStandIn;
 using Xunit;
 
-/// <summary>Issue 7: the level objects, resets, bonus stage and boss, one test per group.</summary>
+/// <summary>The level objects, resets, bonus stage and boss, one test per group.</summary>
 public class LevelObjectTests : GameTest
 {
     /// <summary>Reaches level n as the game does: the map with n unlocked, its button, then the loader.</summary>
