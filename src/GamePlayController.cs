@@ -991,8 +991,8 @@ public class GamePlayController : MonoBehaviour
     IEnumerator StartGame()
     {
         yield return new WaitForSeconds(1);
-        CageAnimator.gameObject.layer = 11;
-        HeaderCollider.gameObject.layer = 11;
+        CageAnimator.layer = 11;
+        HeaderCollider.layer = 11;
         StartCoroutine(DownTheCageTrue());
     }
     IEnumerator DownTheCageTrue()

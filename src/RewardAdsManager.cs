@@ -39,7 +39,7 @@ public class RewardAdsManager : MonoBehaviour {
 	void Start () {
 		if (GameController.instance.GetIntValue (GameController.instance.CHECKRETURNLIFEDIALOGMANAGE) == 1) {
 			CountDownTimer.SetActive (true);
-			ShopAdsButton.GetComponent<Button> ().interactable = false;
+			ShopAdsButton.interactable = false;
 
 			// DateTime.Parse throws if Date is missing or not a parsable date while the flag is 1.
 			string CheckDate = GameController.instance.GetStringValue ("Date");
@@ -64,8 +64,8 @@ public class RewardAdsManager : MonoBehaviour {
 
 				PlayerPrefs.DeleteKey ("FirstTimes");
 
-				CountDownTimer.gameObject.SetActive (false);
-				ShopAdsButton.GetComponent<Button> ().interactable = true;
+				CountDownTimer.SetActive (false);
+				ShopAdsButton.interactable = true;
 				PlayerPrefs.DeleteKey ("Date");
 			} else {
 				GameController.instance.SetFloatValue (GameController.instance.TIME, GameController.instance.timerDialogTime - subtracttime);
@@ -105,6 +105,6 @@ public class RewardAdsManager : MonoBehaviour {
 	}
 
 	public void SetButtonIterable (bool flag) {
-		ShopAdsButton.GetComponent<Button> ().interactable = flag;
+		ShopAdsButton.interactable = flag;
 	}
 } // Class

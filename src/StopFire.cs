@@ -13,7 +13,7 @@ public class StopFire : MonoBehaviour
     void OnEnable()
     {
         // The Animator is switched on first so the named clip actually plays.
-        FireAnimator.gameObject.GetComponent<Animator>().enabled = true;
+        FireAnimator.enabled = true;
         FireAnimator.Play(AnimationName);
     }
 

@@ -71,7 +71,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public int layer { get; set; }
         public string tag { get => objectTag; set => objectTag = value; }
         public bool activeSelf => active;
