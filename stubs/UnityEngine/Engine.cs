@@ -11,10 +11,8 @@ namespace UnityEngine
         internal static double scaledTime, realTime, levelLoadTime;
 
         public static float deltaTime { get; internal set; }
-        public static float smoothDeltaTime { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
         public static float timeScale { get; set; } = 1;
-        public static float time => (float)scaledTime;
         public static float timeSinceLevelLoad => (float)(scaledTime - levelLoadTime);
         public static float realtimeSinceStartup => (float)realTime;
     }

@@ -166,10 +166,8 @@ namespace UnityEngine
 
         public void StopAllCoroutines() => Host.StopCoroutines(this);
 
-        public void Invoke(string methodName, float time) => StartCoroutine(Host.InvokeLater(this, methodName, time, -1));
-
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            StartCoroutine(Host.InvokeLater(this, methodName, time, repeatRate));
+            StartCoroutine(Host.InvokeRepeating(this, methodName, time, repeatRate));
     }
 
     public class Transform : Component
