@@ -1,4 +1,4 @@
-// Stand-in base for the six ad scripts: no ad network exists here, so no ad ever shows.
+// Stand-in bases for the ad scripts: no ad network exists here, so no ad ever shows.
 using UnityEngine;
 
 /// <summary>
@@ -24,5 +24,16 @@ public abstract class AdStandIn<T> : MonoBehaviour where T : AdStandIn<T>
         {
             Destroy(gameObject);
         }
+    }
+}
+
+/// <summary>
+/// The shop's rewarded ads: no ad and no reward; the shop's error text says so.
+/// </summary>
+public abstract class RewardAdStandIn<T> : AdStandIn<T> where T : RewardAdStandIn<T>
+{
+    public void ShowInterstitial(int index)
+    {
+        RewardAdsManager.instance.tvErrorText.text = "No ad available";
     }
 }

@@ -1,11 +1,2 @@
 // Stand-in for a rewarded ad in the shop: no ad network exists here, so no ad ever shows.
-public class RewardFullScreenAd : AdStandIn<RewardFullScreenAd>
-{
-    /// <summary>
-    /// No ad and no reward; the shop's error text says so.
-    /// </summary>
-    public void ShowInterstitial(int index)
-    {
-        RewardAdsManager.instance.tvErrorText.text = "No ad available";
-    }
-}
+public class RewardFullScreenAd : RewardAdStandIn<RewardFullScreenAd> { }
