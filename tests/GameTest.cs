@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityStandIn;
@@ -67,6 +68,17 @@ public abstract class GameTest : IDisposable
     {
         foreach (var command in commands) Assert.Equal("", Program.Run(command));
     }
+
+    /// <summary>Opens level n from the map, as the game does: its button, then the loader; Start has run.</summary>
+    protected static void Play(int n, params (string key, int value)[] prefs)
+    {
+        Open("Levels", new[] { ("LevelSettings155", 1), ("Level" + n, 1), ("LevelLock" + n, 1), ("LevelInteractable" + n, 1) }.Concat(prefs).ToArray());
+        Do("click LevelButton" + n, "touch LoadLevel", "wait 0.1");
+        Assert.Equal("Level" + n, Scene);
+        Log.Clear();
+    }
+
+    protected static bool Shown(string name) => Find(name).activeInHierarchy;
 
     protected static GameObject Find(string name) => Host.Find(name);
 

@@ -11,7 +11,6 @@ public class LevelMapTests : GameTest
     static LevelButton Level(int n) => Get<LevelButton>("LevelButton" + n);
     static bool Clickable(int n) => Level(n).GetComponent<Button>().interactable;
     static Color32 Colour(int n) => Level(n).LevelText.color;
-    static bool Shown(string name) => Find(name).activeInHierarchy;
     static float View => Get<ScrollRect>("ScrollView").horizontalNormalizedPosition;
     /// <summary>Where the map stands with button n at the view's left edge (buttons 200 apart, range 8800).</summary>
     static float At(int n) => (n - 1) / 44f;

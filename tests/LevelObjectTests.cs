@@ -6,16 +6,6 @@ using Xunit;
 /// <summary>The level objects, resets, bonus stage and boss, one test per group.</summary>
 public class LevelObjectTests : GameTest
 {
-    /// <summary>Reaches level n as the game does: the map with n unlocked, its button, then the loader.</summary>
-    static void Play(int n, params (string key, int value)[] prefs)
-    {
-        Open("Levels", prefs.Concat(new[] { ("LevelSettings155", 1), ("LevelInteractable" + n, 1) }).ToArray());
-        Do("click LevelButton" + n, "wait 0.1", "touch LoadLevel", "wait 0.1");
-        Assert.Equal("Level" + n, Scene);
-    }
-
-    static bool Shown(string name) => Find(name).activeInHierarchy;
-
     static Vector3 At(string name) => Find(name).transform.position;
 
     static float Z(string name) => Find(name).transform.rotation.eulerAngles.z;

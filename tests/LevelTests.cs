@@ -5,18 +5,8 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    /// <summary>Opens level n from the map, as the game does: its button, then the loader; Start has run.</summary>
-    static void Play(int n, params (string key, int value)[] prefs)
-    {
-        Open("Levels", new[] { ("LevelSettings155", 1), ("Level" + n, 1), ("LevelLock" + n, 1), ("LevelInteractable" + n, 1) }.Concat(prefs).ToArray());
-        Do("click LevelButton" + n, "touch LoadLevel", "wait 0.1");
-        Assert.Equal("Level" + n, Scene);
-        Log.Clear();
-    }
-
     static PlayerOfGame Hero => PlayerOfGame.instance;
     static GamePlayController Game => GamePlayController.instance;
-    static bool Shown(string name) => Find(name).activeInHierarchy;
     static float X(string name) => Find(name).transform.position.x;
 
     [Fact]

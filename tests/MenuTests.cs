@@ -7,7 +7,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static bool Shown(string name) => Find(name).activeInHierarchy;
 
     static string State(string name) => Get<Animator>(name).LastState;
 
